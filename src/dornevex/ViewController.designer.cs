@@ -1,0 +1,9 @@
+namespace DorneVex
+{
+    partial class ViewController
+    {
+        void ReleaseDesignerOutlets()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Foundation;
+
+namespace dornevex
+{
+	[Register ("linController")]
+	partial class linController
+	{
+		void ReleaseDesignerOutlets ()
+		{
+		}
+	}
+}
