@@ -87,7 +87,7 @@ namespace dornevex
 					EnableRaisingEvents = true
 				};
 
-				watcher.Changed += new FileSystemEventHandler(call_timer.OnEvent);
+				watcher.Changed += call_timer.OnEvent;
 
 
 				DataSet ds = new DataSet();
@@ -112,6 +112,7 @@ namespace dornevex
 						call_timer.hookcheck = true;
 					call_timer.speed = ds.Tables[0].Rows[0]["speed"].ToString();
 					call_timer.language = ds.Tables[0].Rows[0]["sound"].ToString();
+					call_timer.audio = Array.IndexOf(new[] { "UK", "USA", "NO AUDIO" }, call_timer.language) + 1;
 					call_timer.interval = Convert.ToInt32(ds.Tables[0].Rows[0]["interval"]);
 					call_timer.interval1 = Convert.ToInt32(ds.Tables[0].Rows[0]["interval1"]);
 						call_timer.pause = Convert.ToInt32(ds.Tables[0].Rows[0]["duration"]);

@@ -335,7 +335,7 @@ namespace dornevex
 					IncludeSubdirectories = false,
 					EnableRaisingEvents = true
 				};
-				rootWatcher.Changed += new FileSystemEventHandler(call_timer.OnEvent);
+				rootWatcher.Changed += call_timer.OnEvent;
 			}
 			catch (Exception e)
 			{
