@@ -74,7 +74,7 @@ namespace dornevex.Tests
 			return Wait (() => Ui (() => Application.OpenForms.Cast<Form> ().LastOrDefault (f => f.Name == name && f.Visible)));
 		}
 
-		public static bool Closed (this Form form)
+		public static bool IsHidden (this Form form)
 		{
 			return Ui (() => !form.Visible);
 		}
@@ -94,8 +94,36 @@ namespace dornevex.Tests
 			return Ui (() => form.Controls [name].Enabled);
 		}
 
+		/// <summary>The file name of the picture an image view shows.</summary>
+		public static string Picture (this Form form, string name)
+		{
+			return Ui (() => (string) ((PictureBox) form.Controls [name]).Image?.Tag);
+		}
+
+		/// <summary>Picks an item from a combo box's list, or clears it with null.</summary>
+		public static void Choose (this Form form, string name, string item)
+		{
+			Ui (() => {
+				ComboBox box = (ComboBox) form.Controls [name];
+				box.SelectedIndex = item == null ? -1 : box.Items.IndexOf (item);
+				box.Text = item ?? "";
+			});
+		}
+
+		public static string[] Items (this Form form, string name)
+		{
+			return Ui (() => ((ComboBox) form.Controls [name]).Items.Cast<string> ().ToArray ());
+		}
+
+		/// <summary>Opens a window through a button of the control panel.</summary>
+		public static Form Open (string button, string window)
+		{
+			Start ().Press (button);
+			return Window (window);
+		}
+
 		/// <summary>Clicks without waiting for what the click opens modally.</summary>
-		public static void Click (this Form form, string name)
+		public static void Press (this Form form, string name)
 		{
 			Start ().BeginInvoke ((Action) (() => ((Button) form.Controls [name]).PerformClick ()));
 			Ui (() => { });
@@ -107,7 +135,7 @@ namespace dornevex.Tests
 			Ui (() => {
 				form.ActiveControl = form.Controls [name];
 				form.Controls [name].Text = text;
-				form.ActiveControl = null;
+				form.ActiveControl = form.Controls.OfType<Button> ().First ();
 			});
 		}
 
