@@ -5,4 +5,4 @@
 counter="$HOME/Documents/veltenor/counter.txt"
 mkdir -p "$(dirname "$counter")"
 [ -e "$counter" ] || : > "$counter"
-exec cat >> "$counter" 2>/dev/null >&-
+exec cat >> "$counter" 2>/dev/null
