@@ -58,6 +58,12 @@ namespace dornevex.Tests
 			throw new TimeoutException ();
 		}
 
+		/// <summary>Waits, up to ten seconds, until the condition holds.</summary>
+		public static void Until (Func<bool> condition)
+		{
+			Wait (() => condition () ? "" : null);
+		}
+
 		public static T Ui<T> (Func<T> action)
 		{
 			return (T) Start ().Invoke (action);

@@ -37,9 +37,9 @@ namespace dornevex.Tests
 		/// <summary>Waits for the keyboard hook's tick to start a new cycle.</summary>
 		static void Hooked (NSTimer cycle)
 		{
-			App.Wait (() => App.Ui (() => {
+			App.Until (() => App.Ui (() => {
 				call_timer.OnTimerStarted ();
-				return AppDelegate.tmrProcess2 != cycle ? "" : null;
+				return AppDelegate.tmrProcess2 != cycle;
 			}));
 			Assert.False (call_timer.check);
 		}
@@ -48,7 +48,7 @@ namespace dornevex.Tests
 		static void Type (int chars)
 		{
 			File.AppendAllText (App.Counter, new string ('a', chars));
-			App.Wait (() => call_timer.long_pause == 0 ? "" : null);
+			App.Until (() => call_timer.long_pause == 0);
 		}
 
 		static void Minutes (int count)
@@ -121,7 +121,7 @@ namespace dornevex.Tests
 			Form popup = App.Window ("popup1");
 			Assert.NotEqual ("", popup.Text ("label1"));
 			Assert.Contains ("playing sound_uk/sbr", App.Output);
-			App.Wait (() => popup.Text ("label2") == "04" ? "" : null);
+			App.Until (() => popup.Text ("label2") == "04");
 
 			NSTimer hook = AppDelegate.tmrProcess1;
 			popup.Press ("btn1");
@@ -133,7 +133,7 @@ namespace dornevex.Tests
 
 			NSTimer cycle = AppDelegate.tmrProcess2;
 			Type (50);
-			App.Wait (() => AppDelegate.tmrProcess2 != cycle ? "" : null);
+			App.Until (() => AppDelegate.tmrProcess2 != cycle);
 		}
 
 		[Fact]
@@ -142,7 +142,7 @@ namespace dornevex.Tests
 			Start (breakType: 0, interval: 1, interval1: 5, pause: 0, pause1: 2);
 			Minutes (1);
 			Form popup = App.Window ("popup1");
-			App.Wait (() => popup.IsHidden () ? "" : null);
+			App.Until (() => popup.IsHidden ());
 			Assert.Equal ("00", popup.Text ("label2"));
 			Assert.Contains ("<break_taken>0</break_taken>", App.Read ("break.xml"));
 			Assert.Equal (new[] { 2, 1 }, new[] { call_timer.popupcheck, call_timer.long_pause });
@@ -158,13 +158,13 @@ namespace dornevex.Tests
 			Assert.NotEqual ("", popup.Text ("label3"));
 			Assert.True (File.Exists (Path.Combine (App.Folder, popup.Picture ("imageview1"))));
 			Assert.Contains ("playing sound_uk/", App.Output);
-			App.Wait (() => popup.Text ("label2") == "58" ? "" : null);
+			App.Until (() => popup.Text ("label2") == "58");
 			Assert.Equal ("01", popup.Text ("label1"));
 
 			popup.Press ("btn1");
 			Assert.True (popup.IsHidden ());
 			Assert.Contains ("<break_taken>1</break_taken>", App.Read ("break.xml"));
-			App.Wait (() => call_timer.hookcheck ? "" : null);
+			App.Until (() => call_timer.hookcheck);
 			Assert.Equal (2, call_timer.popupcheck);
 		}
 
@@ -174,9 +174,9 @@ namespace dornevex.Tests
 			Start (breakType: 0, interval: 1, interval1: 1, pause: 10, pause1: 0);
 			Minutes (1);
 			Form popup = App.Window ("popup2");
-			App.Wait (() => popup.IsHidden () ? "" : null);
+			App.Until (() => popup.IsHidden ());
 			Assert.Contains ("<break_taken>0</break_taken>", App.Read ("break.xml"));
-			App.Wait (() => call_timer.hookcheck ? "" : null);
+			App.Until (() => call_timer.hookcheck);
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace dornevex.Tests
 			Assert.Contains ("cause  strain", panel.Text ("label2"));
 			Assert.Contains ("www.", panel.Text ("label3"));
 			Assert.True (Directory.Exists (App.Veltenor));
-			App.Wait (() => File.Exists (App.Counter) ? "" : null);
+			App.Until (() => File.Exists (App.Counter));
 			Thread.Sleep (1200);
 			Assert.Equal (new[] { true, false, false, false, true, true },
 				new[] { "btn1", "btn2", "btn3", "btn4", "btn5", "btn6" }.Select (name => panel.Enabled (name)));
