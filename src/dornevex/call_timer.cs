@@ -57,6 +57,7 @@ namespace dornevex
 			
 			if (check == true)
 			{
+				AppDelegate.tmrProcess2?.Invalidate ();
 				if (popupcheck == 2)
 				{							
 					AppDelegate.tmrProcess2 = NSTimer.CreateRepeatingScheduledTimer (TimeSpan.FromSeconds (60), delegate {    
@@ -69,6 +70,7 @@ namespace dornevex
 					});
 				}
 
+				AppDelegate.tmrProcess1.Invalidate ();
 				AppDelegate.tmrProcess1.Dispose ();
 
 				check = false;
@@ -215,6 +217,7 @@ namespace dornevex
 					center.ScheduleNotification(notification);
 					check = false;
 					hookcheck = false;
+					AppDelegate.tmrProcess2.Invalidate();
 					AppDelegate.tmrProcess2.Dispose();
 					DataSet ds = new DataSet();		
 					ds.ReadXml(Path.Combine(@"break.xml"));
@@ -227,7 +230,9 @@ namespace dornevex
 				}
 				else
 				{
+					AppDelegate.tmrProcess3.Invalidate();
 					AppDelegate.tmrProcess3.Dispose();
+					AppDelegate.tmrProcess1.Invalidate();
 					AppDelegate.tmrProcess1.Dispose();
 					AppDelegate.tmrProcess1 = NSTimer.CreateRepeatingScheduledTimer (TimeSpan.FromSeconds (0.5), delegate {    
 						OnTimerStarted ();

@@ -229,7 +229,9 @@ namespace dornevex
 
                 // Both countdown-side timer slots are disposed before the keyboard hook timer is
                 // recreated in tmrProcess1.
+                AppDelegate.tmrProcess3.Invalidate();
                 AppDelegate.tmrProcess3.Dispose();
+                AppDelegate.tmrProcess2.Invalidate();
                 AppDelegate.tmrProcess2.Dispose();
                 // popupcheck 1 marks a break ended with the button; the timeout path sets 2
                 // instead.
@@ -259,7 +261,9 @@ namespace dornevex
                 call_timer.long_pause = 1;
 
                 call_timer.popupcheck = 2;
+                AppDelegate.tmrProcess3.Invalidate();
                 AppDelegate.tmrProcess3.Dispose();
+                AppDelegate.tmrProcess2.Invalidate();
                 AppDelegate.tmrProcess2.Dispose();
                 call_timer.hookcheck = true;
                 AppDelegate.tmrProcess1 = NSTimer.CreateRepeatingScheduledTimer(TimeSpan.FromSeconds(0.5), (c) =>

@@ -296,6 +296,7 @@ namespace dornevex
                 ds1.WriteXml(Path.Combine("break.xml"));
 
                 // Only tmrProcess3 is disposed here; this window does not touch tmrProcess2.
+                AppDelegate.tmrProcess3.Invalidate();
                 AppDelegate.tmrProcess3.Dispose();
                 // hookcheck and popupcheck = 2 are written inside the callback after
                 // call_timer.OnTimerStarted, so the first tick runs before they change. popup2
@@ -324,6 +325,7 @@ namespace dornevex
             if (hour < 0)
             {
                 this.Close();
+                AppDelegate.tmrProcess3.Invalidate();
                 AppDelegate.tmrProcess3.Dispose();
                 AppDelegate.tmrProcess1 = NSTimer.CreateRepeatingScheduledTimer(TimeSpan.FromSeconds(0.5), (c) =>
                 {

@@ -126,7 +126,10 @@ namespace Foundation
 		}
 	}
 
-	/// <summary>Fires on the UI thread that scheduled it; Dispose stops it.</summary>
+	/// <summary>
+	/// Fires on the UI thread that scheduled it. As with the run loop, it goes on firing until
+	/// Invalidate; Dispose only lets go of the managed wrapper.
+	/// </summary>
 	public class NSTimer : NSObject
 	{
 		readonly Timer timer = new Timer ();
@@ -140,9 +143,11 @@ namespace Foundation
 			return nstimer;
 		}
 
-		protected override void Dispose (bool disposing)
+		public bool IsValid => timer.Enabled;
+
+		public void Invalidate ()
 		{
-			timer.Dispose ();
+			timer.Stop ();
 		}
 	}
 

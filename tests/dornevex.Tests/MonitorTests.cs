@@ -17,7 +17,7 @@ namespace dornevex.Tests
 			App.Breaks (DateTime.Now.ToString ("dd-MM-yyyy"), taken: 0, total: 0);
 			App.Ui (() => {
 				foreach (NSTimer timer in new[] { AppDelegate.tmrProcess2, AppDelegate.tmrProcess3 })
-					timer?.Dispose ();
+					timer?.Invalidate ();
 				call_timer.break_type = breakType;
 				call_timer.interval = interval;
 				call_timer.interval1 = interval1;
@@ -34,14 +34,16 @@ namespace dornevex.Tests
 			Hooked (cycle);
 		}
 
-		/// <summary>Waits for the keyboard hook's tick to start a new cycle.</summary>
+		/// <summary>Waits for the keyboard hook's tick to start a new cycle, which stops the hook.</summary>
 		static void Hooked (NSTimer cycle)
 		{
+			NSTimer hook = AppDelegate.tmrProcess1;
 			App.Until (() => App.Ui (() => {
 				call_timer.OnTimerStarted ();
 				return AppDelegate.tmrProcess2 != cycle;
 			}));
 			Assert.False (call_timer.check);
+			Assert.False (hook.IsValid);
 		}
 
 		/// <summary>Typing reaches counter.txt, and the watcher tells the monitor.</summary>
@@ -66,13 +68,18 @@ namespace dornevex.Tests
 		public void Typing_starts_the_cycle_and_a_micro_break_opens_every_interval ()
 		{
 			Start (breakType: 0, interval: 2, interval1: 5, pause: 30, pause1: 2);
+			NSTimer cycle = AppDelegate.tmrProcess2;
+			App.Ui (() => call_timer.hookcheck = true);
+			Type (50);
+			Hooked (cycle);
+			Assert.False (cycle.IsValid);
 			Minutes (1);
 			Assert.Equal (0, Visible ("popup1"));
 
 			Minutes (1);
 			Form popup = App.Window ("popup1");
 			Assert.True (App.Ui (() => popup.TopMost));
-			Assert.Equal (20, call_timer.typing_speed);
+			Assert.Equal (25, call_timer.typing_speed);
 			Assert.Contains ("<total_break>1</total_break>", App.Read ("break.xml"));
 			Assert.Contains ("VELTENOR Guardian Angel: You have a notification", App.Output);
 			popup.Press ("btn1");
@@ -123,15 +130,15 @@ namespace dornevex.Tests
 			Assert.Contains ("playing sound_uk/sbr", App.Output);
 			App.Until (() => popup.Text ("label2") == "04");
 
-			NSTimer hook = AppDelegate.tmrProcess1;
+			NSTimer hook = AppDelegate.tmrProcess1, countdown = AppDelegate.tmrProcess3, cycle = AppDelegate.tmrProcess2;
 			popup.Press ("btn1");
 			Assert.True (popup.IsHidden ());
+			Assert.False (countdown.IsValid || cycle.IsValid);
 			Assert.Contains ("<break_taken>1</break_taken>", App.Read ("break.xml"));
 			Assert.Equal (new[] { 1, 1 }, new[] { call_timer.popupcheck, call_timer.long_pause });
 			Assert.True (call_timer.hookcheck);
 			Assert.NotSame (hook, AppDelegate.tmrProcess1);
 
-			NSTimer cycle = AppDelegate.tmrProcess2;
 			Type (50);
 			App.Until (() => AppDelegate.tmrProcess2 != cycle);
 		}
@@ -140,9 +147,12 @@ namespace dornevex.Tests
 		public void Micro_break_countdown_end_closes_it_without_counting ()
 		{
 			Start (breakType: 0, interval: 1, interval1: 5, pause: 0, pause1: 2);
+			NSTimer cycle = AppDelegate.tmrProcess2;
 			Minutes (1);
 			Form popup = App.Window ("popup1");
+			NSTimer countdown = AppDelegate.tmrProcess3;
 			App.Until (() => popup.IsHidden ());
+			Assert.False (countdown.IsValid || cycle.IsValid);
 			Assert.Equal ("00", popup.Text ("label2"));
 			Assert.Contains ("<break_taken>0</break_taken>", App.Read ("break.xml"));
 			Assert.Equal (new[] { 2, 1 }, new[] { call_timer.popupcheck, call_timer.long_pause });
@@ -153,16 +163,20 @@ namespace dornevex.Tests
 		public void Long_break_counts_down_minutes_and_its_button_counts_the_break ()
 		{
 			Start (breakType: 0, interval: 1, interval1: 1, pause: 10, pause1: 2);
+			NSTimer cycle = AppDelegate.tmrProcess2;
 			Minutes (1);
 			Form popup = App.Window ("popup2");
+			Assert.False (cycle.IsValid);
 			Assert.NotEqual ("", popup.Text ("label3"));
 			Assert.True (File.Exists (Path.Combine (App.Folder, popup.Picture ("imageview1"))));
 			Assert.Contains ("playing sound_uk/", App.Output);
 			App.Until (() => popup.Text ("label2") == "58");
 			Assert.Equal ("01", popup.Text ("label1"));
 
+			NSTimer countdown = AppDelegate.tmrProcess3;
 			popup.Press ("btn1");
 			Assert.True (popup.IsHidden ());
+			Assert.False (countdown.IsValid);
 			Assert.Contains ("<break_taken>1</break_taken>", App.Read ("break.xml"));
 			App.Until (() => call_timer.hookcheck);
 			Assert.Equal (2, call_timer.popupcheck);
@@ -174,7 +188,9 @@ namespace dornevex.Tests
 			Start (breakType: 0, interval: 1, interval1: 1, pause: 10, pause1: 0);
 			Minutes (1);
 			Form popup = App.Window ("popup2");
+			NSTimer countdown = AppDelegate.tmrProcess3;
 			App.Until (() => popup.IsHidden ());
+			Assert.False (countdown.IsValid);
 			Assert.Contains ("<break_taken>0</break_taken>", App.Read ("break.xml"));
 			App.Until (() => call_timer.hookcheck);
 		}

@@ -43,7 +43,7 @@ namespace dornevex.Tests
 			Thread.Sleep (1200);
 			bool enabled = panel.Enabled ("btn2") && panel.Enabled ("btn3") && panel.Enabled ("btn4");
 			App.Ui (() => {
-				AppDelegate.tmrProcess1.Dispose ();
+				AppDelegate.tmrProcess1.Invalidate ();
 				AppDelegate.tmrProcess1 = first;
 				panel.Hide ();
 				call_timer.hookcheck = false;
