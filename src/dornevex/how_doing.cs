@@ -85,7 +85,7 @@ namespace dornevex
 
 
 
-			int	per = (tb - brs) * 100 / tb;
+			int	per = brs * 100 / tb;
 
 
 
@@ -165,6 +165,7 @@ namespace dornevex
 				text2.StringValue = 0.ToString();
 
 				text2.Enabled = false;
+				label4.StringValue = call_timer.typing_speed + " WPM";
 
 				btn2.Activated += (object sender, EventArgs e) => {
 

@@ -19,7 +19,7 @@ namespace dornevex.Tests
 			File.WriteAllText (App.Counter, "hello world");
 			App.Ui (() => call_timer.typing_speed = 42);
 			Form report = App.Open ("btn2", "how_doing");
-			Assert.Equal (new[] { "05-03-2026", "75", "11", "42 WPM" }, new[] { "text1", "text2", "text3", "label4" }.Select (name => report.Text (name)));
+			Assert.Equal (new[] { "05-03-2026", "25", "11", "42 WPM" }, new[] { "text1", "text2", "text3", "label4" }.Select (name => report.Text (name)));
 
 			report.Press ("btn1");
 			Assert.Equal (new[] { Today, "0", "0" }, new[] { "text1", "text2", "text3" }.Select (name => report.Text (name)));
@@ -37,7 +37,7 @@ namespace dornevex.Tests
 			App.Start ();
 			App.Breaks ("01-01-2027", taken: 0, total: 0);
 			Form report = App.Open ("btn2", "how_doing");
-			Assert.Equal (new[] { "01-01-2027", "0", "" }, new[] { "text1", "text2", "label4" }.Select (name => report.Text (name)));
+			Assert.Equal (new[] { "01-01-2027", "0", "0 WPM" }, new[] { "text1", "text2", "label4" }.Select (name => report.Text (name)));
 
 			App.Breaks ("01-01-2027", taken: 2, total: 3);
 			report.Press ("btn1");
