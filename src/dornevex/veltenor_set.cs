@@ -87,9 +87,8 @@ namespace dornevex
 
 				};
 				interval.EditingEnded += (sender, e) => {
-					if (interval.StringValue != "")
+					if (int.TryParse(interval.StringValue, out int val))
 					{
-						int val = Convert.ToInt32(interval.StringValue);
 						if (val < 3)
 
 						{
@@ -107,9 +106,8 @@ namespace dornevex
 					}
 				};
 				pause.EditingEnded += (sender, e) => {
-					if (pause.StringValue != "")
+					if (int.TryParse(pause.StringValue, out int val))
 					{
-						int val = Convert.ToInt32(pause.StringValue);
 						if (val < 10)
 
 						{
@@ -127,9 +125,8 @@ namespace dornevex
 					}
 				};
 				interval1.EditingEnded += (sender, e) => {
-					if (interval1.StringValue != "")
+					if (int.TryParse(interval1.StringValue, out int val))
 					{
-						int val = Convert.ToInt32(interval1.StringValue);
 						if (val < 20)
 
 						{
@@ -147,9 +144,8 @@ namespace dornevex
 					}
 				};
 				pause2.EditingEnded += (sender, e) => {
-					if (pause2.StringValue != "")
+					if (int.TryParse(pause2.StringValue, out int val))
 					{
-						int val = Convert.ToInt32(pause2.StringValue);
 						if (val < 1)
 
 						{

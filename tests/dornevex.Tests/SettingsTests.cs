@@ -72,6 +72,8 @@ namespace dornevex.Tests
 			settings.Type ("interval1", "41");
 			settings.Type ("pause2", "0");
 			Assert.Equal (new[] { "4", "10", "40", "1" }, new[] { "interval", "pause", "interval1", "pause2" }.Select (name => settings.Text (name)));
+			settings.Type ("interval", "4.5");
+			Assert.Equal ("3", settings.Text ("interval"));
 
 			settings.Press ("btn2");
 			Assert.Equal (new[] { "3", "10", "20", "3" }, new[] { "interval", "pause", "interval1", "pause2" }.Select (name => settings.Text (name)));
