@@ -100,7 +100,7 @@ namespace dornevex
 					}
 					}
 				}
-				else if(image_name == "fly2.gif" || image_name == "massage1.gif")
+				else if(type == "FLY")
 				{
 					image_name = "gym.gif" ;
 					int Random_value = rand.Next(1,3);
