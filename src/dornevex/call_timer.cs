@@ -112,11 +112,13 @@ namespace dornevex
 					EventHandler<UNCDidDeliverNotificationEventArgs> f = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
 						Console.WriteLine ("Notification Delivered"); 
 					};
+					center.DidDeliverNotification -= f;
 					center.DidDeliverNotification += f;
 					// Watch for touch events
 					EventHandler<UNCDidActivateNotificationEventArgs> r = delegate (object s, UNCDidActivateNotificationEventArgs e) {
 						Console.WriteLine ("Notification Touched"); 
 					};
+					center.DidActivateNotification -= r;
 					center.DidActivateNotification += r;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
@@ -149,11 +151,13 @@ namespace dornevex
 					EventHandler<UNCDidDeliverNotificationEventArgs> f = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
 						Console.WriteLine ("Notification Delivered"); 
 					};
+					center.DidDeliverNotification -= f;
 					center.DidDeliverNotification += f;
 					// Watch for touch events
 					EventHandler<UNCDidActivateNotificationEventArgs> r = delegate (object s, UNCDidActivateNotificationEventArgs e) {
 						Console.WriteLine ("Notification Touched"); 
 					};
+					center.DidActivateNotification -= r;
 					center.DidActivateNotification += r;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
@@ -207,11 +211,13 @@ namespace dornevex
 					EventHandler<UNCDidDeliverNotificationEventArgs> f = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
 						Console.WriteLine ("Notification Delivered"); 
 					};
+					center.DidDeliverNotification -= f;
 					center.DidDeliverNotification += f;
 					// Watch for touch events
 					EventHandler<UNCDidActivateNotificationEventArgs> r = delegate (object s, UNCDidActivateNotificationEventArgs e) {
 						Console.WriteLine ("Notification Touched"); 
 					};
+					center.DidActivateNotification -= r;
 					center.DidActivateNotification += r;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
