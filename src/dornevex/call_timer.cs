@@ -22,8 +22,8 @@ namespace dornevex
         public static int break_type;
         public static int typing_speed;
 
-		public static int mnp = 0;
-		public static int test = 0;
+		public static int long_minutes = 0;
+		public static int micro_minutes = 0;
 
 		public static bool hookcheck = false;
 		public static bool check = false;
@@ -78,19 +78,16 @@ namespace dornevex
 		}
 
 		public static void OnTimer(){
-			int mpp = 0;
-			mpp = interval;
-			int mnpp = interval1;
-			test++;
-			mnp++;
-			if (mnp == mnpp) {
-					mnp = 0;
-					test = 0;					
+			micro_minutes++;
+			long_minutes++;
+			if (long_minutes == interval1) {
+					long_minutes = 0;
+					micro_minutes = 0;					
 					OnTimerStarted2 ();
 					return;
 			}
-			if (test == mpp) {
-					test = 0;
+			if (micro_minutes == interval) {
+					micro_minutes = 0;
 					OnTimerStarted1 ();
 			}
 		}
@@ -98,38 +95,37 @@ namespace dornevex
 			if (break_type == 0)
 			{
 				strockcount_1 = GetNumOfCharsInFile ();
-				int haef = (strockcount_1 - strockcount) / 5 / interval;
-				typing_speed = haef;
+				int wpm = (strockcount_1 - strockcount) / 5 / interval;
+				typing_speed = wpm;
 				strockcount = strockcount_1;
-				if (haef >= 15) {	
-					NSUserNotification notification = null;
-					notification = new NSUserNotification(); 	
+				if (wpm >= 15) {	
+					NSUserNotification notification = new NSUserNotification(); 	
 					notification.InformativeText = "You have a notification";
 					notification.Title = "VELTENOR Guardian Angel";
 					notification.DeliveryDate = NSDate.FromTimeIntervalSinceNow(0);
 					notification.SoundName = NSUserNotification.NSUserNotificationDefaultSoundName;
 					NSUserNotificationCenter center = NSUserNotificationCenter.DefaultUserNotificationCenter;
-					EventHandler<UNCDidDeliverNotificationEventArgs> f = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
+					EventHandler<UNCDidDeliverNotificationEventArgs> delivered = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
 						Console.WriteLine ("Notification Delivered"); 
 					};
-					center.DidDeliverNotification -= f;
-					center.DidDeliverNotification += f;
+					center.DidDeliverNotification -= delivered;
+					center.DidDeliverNotification += delivered;
 					// Watch for touch events
-					EventHandler<UNCDidActivateNotificationEventArgs> r = delegate (object s, UNCDidActivateNotificationEventArgs e) {
+					EventHandler<UNCDidActivateNotificationEventArgs> activated = delegate (object s, UNCDidActivateNotificationEventArgs e) {
 						Console.WriteLine ("Notification Touched"); 
 					};
-					center.DidActivateNotification -= r;
-					center.DidActivateNotification += r;			
+					center.DidActivateNotification -= activated;
+					center.DidActivateNotification += activated;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
 					DataSet ds = new DataSet();						
 					ds.ReadXml(Path.Combine(@"break.xml"));
-					int ed = Convert.ToInt32(ds.Tables [0].Rows [0]["total_break"]) + 1;
-					ds.Tables[0].Rows[0]["total_break"] = ed;
+					int total_break = Convert.ToInt32(ds.Tables [0].Rows [0]["total_break"]) + 1;
+					ds.Tables[0].Rows[0]["total_break"] = total_break;
 					ds.WriteXml(System.IO.Path.Combine (@"break.xml"));
-					popup1Controller pop11 = new popup1Controller();
-					pop11.Window.Level = NSWindowLevel.ScreenSaver;
-					pop11.ShowWindow(pop11);
+					popup1Controller popup = new popup1Controller();
+					popup.Window.Level = NSWindowLevel.ScreenSaver;
+					popup.ShowWindow(popup);
 					check = false;
 
 				}
@@ -137,53 +133,52 @@ namespace dornevex
 			else
 			{
 				strockcount_1 = GetNumOfCharsInFile ();
-				int gdg = (strockcount_1 - strockcount) / 5 / interval;
-				typing_speed = gdg;
+				int wpm = (strockcount_1 - strockcount) / 5 / interval;
+				typing_speed = wpm;
 				strockcount = strockcount_1;
-				if (gdg >= 15) {	
-					NSUserNotification notification = null;
-					notification = new NSUserNotification(); 	
+				if (wpm >= 15) {	
+					NSUserNotification notification = new NSUserNotification(); 	
 					notification.InformativeText = "You have a notification";
 					notification.Title = "VELTENOR Guardian Angel";
 					notification.DeliveryDate = NSDate.FromTimeIntervalSinceNow(0);
 					notification.SoundName = NSUserNotification.NSUserNotificationDefaultSoundName;
 					NSUserNotificationCenter center = NSUserNotificationCenter.DefaultUserNotificationCenter;
-					EventHandler<UNCDidDeliverNotificationEventArgs> f = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
+					EventHandler<UNCDidDeliverNotificationEventArgs> delivered = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
 						Console.WriteLine ("Notification Delivered"); 
 					};
-					center.DidDeliverNotification -= f;
-					center.DidDeliverNotification += f;
+					center.DidDeliverNotification -= delivered;
+					center.DidDeliverNotification += delivered;
 					// Watch for touch events
-					EventHandler<UNCDidActivateNotificationEventArgs> r = delegate (object s, UNCDidActivateNotificationEventArgs e) {
+					EventHandler<UNCDidActivateNotificationEventArgs> activated = delegate (object s, UNCDidActivateNotificationEventArgs e) {
 						Console.WriteLine ("Notification Touched"); 
 					};
-					center.DidActivateNotification -= r;
-					center.DidActivateNotification += r;			
+					center.DidActivateNotification -= activated;
+					center.DidActivateNotification += activated;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
 					DataSet ds = new DataSet();		
 					ds.ReadXml(Path.Combine(@"break.xml"));
-					int iw = Convert.ToInt32(ds.Tables [0].Rows [0]["total_break"]) + 1;
-					ds.Tables[0].Rows[0]["total_break"] = iw;
+					int total_break = Convert.ToInt32(ds.Tables [0].Rows [0]["total_break"]) + 1;
+					ds.Tables[0].Rows[0]["total_break"] = total_break;
 					ds.WriteXml(System.IO.Path.Combine (@"break.xml"));
-					popup1Controller pop11 = new popup1Controller();
-					pop11.Window.Level = NSWindowLevel.ScreenSaver;
-					pop11.ShowWindow(pop11);
+					popup1Controller popup = new popup1Controller();
+					popup.Window.Level = NSWindowLevel.ScreenSaver;
+					popup.ShowWindow(popup);
 					check = false;
 
-					if (gdg <= 30)
+					if (wpm <= 30)
 					{
 						interval = 5;  
 						pause =10;
 						pause1 = 2;
 					}
-					else if (gdg >= 31 && gdg <= 60 )
+					else if (wpm >= 31 && wpm <= 60 )
 					{
 						interval = 3;
 						pause = 10;
 						pause1 = 3;
 					}
-					else if (gdg >= 60 )
+					else if (wpm >= 60 )
 					{
 						interval = 3;
 						pause = 20;
@@ -195,30 +190,29 @@ namespace dornevex
 		}
 		public static void OnTimerStarted2(){
 			strockcount_1 = GetNumOfCharsInFile ();
-			int gahg = (strockcount_1 - strockcount) / 5 / interval;
-			typing_speed = gahg;
+			int wpm = (strockcount_1 - strockcount) / 5 / interval;
+			typing_speed = wpm;
 			strockcount = strockcount_1;
-			if (gahg >= 15) {
+			if (wpm >= 15) {
 				if (long_pause == 0)
 				{
-					NSUserNotification notification = null;
-					notification = new NSUserNotification(); 	
+					NSUserNotification notification = new NSUserNotification(); 	
 					notification.Title = "VELTENOR Guardian Angel";
 					notification.InformativeText = "You have a notification";
 					notification.DeliveryDate = NSDate.FromTimeIntervalSinceNow(0);
 					notification.SoundName = NSUserNotification.NSUserNotificationDefaultSoundName;
 					NSUserNotificationCenter center = NSUserNotificationCenter.DefaultUserNotificationCenter;
-					EventHandler<UNCDidDeliverNotificationEventArgs> f = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
+					EventHandler<UNCDidDeliverNotificationEventArgs> delivered = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
 						Console.WriteLine ("Notification Delivered"); 
 					};
-					center.DidDeliverNotification -= f;
-					center.DidDeliverNotification += f;
+					center.DidDeliverNotification -= delivered;
+					center.DidDeliverNotification += delivered;
 					// Watch for touch events
-					EventHandler<UNCDidActivateNotificationEventArgs> r = delegate (object s, UNCDidActivateNotificationEventArgs e) {
+					EventHandler<UNCDidActivateNotificationEventArgs> activated = delegate (object s, UNCDidActivateNotificationEventArgs e) {
 						Console.WriteLine ("Notification Touched"); 
 					};
-					center.DidActivateNotification -= r;
-					center.DidActivateNotification += r;			
+					center.DidActivateNotification -= activated;
+					center.DidActivateNotification += activated;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
 					check = false;
@@ -227,12 +221,12 @@ namespace dornevex
 					AppDelegate.tmrProcess2.Dispose();
 					DataSet ds = new DataSet();		
 					ds.ReadXml(Path.Combine(@"break.xml"));
-					int ytyt = Convert.ToInt32(ds.Tables [0].Rows [0]["total_break"]) + 1;
-					ds.Tables[0].Rows[0]["total_break"] = ytyt;
+					int total_break = Convert.ToInt32(ds.Tables [0].Rows [0]["total_break"]) + 1;
+					ds.Tables[0].Rows[0]["total_break"] = total_break;
 					ds.WriteXml(System.IO.Path.Combine (@"break.xml"));
-					popup2Controller pop21 = new popup2Controller();
-					pop21.Window.Level = NSWindowLevel.ScreenSaver;
-					pop21.ShowWindow(pop21);
+					popup2Controller popup = new popup2Controller();
+					popup.Window.Level = NSWindowLevel.ScreenSaver;
+					popup.ShowWindow(popup);
 				}
 				else
 				{

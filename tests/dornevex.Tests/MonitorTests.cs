@@ -24,7 +24,7 @@ namespace dornevex.Tests
 				call_timer.pause = pause;
 				call_timer.pause1 = pause1;
 				call_timer.audio = 1;
-				call_timer.test = call_timer.mnp = 0;
+				call_timer.micro_minutes = call_timer.long_minutes = 0;
 				call_timer.check = false;
 				call_timer.strockcount = call_timer.GetNumOfCharsInFile ();
 				call_timer.hookcheck = true;
