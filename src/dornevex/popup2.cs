@@ -3,8 +3,8 @@
  * message, a matching image, an optional UK or US voice clip, and a two-field countdown.
  * AwakeFromNib makes a two-level random pick, fills imageview1 and label3, starts audio through
  * its own static three-slot player array, and stores a one-second timer in
- * AppDelegate.tmrProcess3. Each tick of OnTimerStarted updates label1 from hour and label2 from
- * sec until hour drops below zero. The button or the timeout closes the window, disposes
+ * AppDelegate.tmrProcess3. Each tick of OnTimerStarted updates label1 from min and label2 from
+ * sec until min drops below zero. The button or the timeout closes the window, disposes
  * tmrProcess3 and starts the half-second tmrProcess1 timer for call_timer.OnTimerStarted. Only the
  * button adds one to break_taken in break.xml.
  */
@@ -53,11 +53,11 @@ namespace dornevex
         string image_name = "";
         string songs_name = "";
         /// <summary>
-        /// sec counts down from 59. hour starts one below call_timer.pause1, which is read when the
+        /// sec counts down from 59. min starts one below call_timer.pause1, which is read when the
         /// window object is created, so pause1 = 3 makes the first tick show 02 and 59.
         /// </summary>
         int sec = 59;
-        int hour = call_timer.pause1 - 1;
+        int min = call_timer.pause1 - 1;
 
         // Called when created directly from a XIB file
         [Export("initWithCoder:")]
@@ -65,21 +65,24 @@ namespace dornevex
         {
 
         }
+
+        #endregion
+
         public override void AwakeFromNib()
         {
             base.AwakeFromNib();
-            // Two-level pick. check2 (1 to 6) chooses a category, then a second draw picks one of
+            // Two-level pick. category (1 to 6) is drawn first, then a second draw picks one of
             // its two or three messages. Each inner upper bound is one past its case count, so
             // every case can be reached and all four fields are always set.
-            int check2 = rand.Next(1, 7);
-	switch (check2)
+            int category = rand.Next(1, 7);
+	switch (category)
                 {
                     case 1:
-                    #region check2 =1
+                    #region STRESS
                     // Next(1, 3) yields 1 or 2, one value for each of the two cases.
-                    int ten1 = rand.Next(1, 3);
+                    int stress_choice = rand.Next(1, 3);
 
-                    switch (ten1)
+                    switch (stress_choice)
                     {
                         case 1:
                             type = "STRESS";
@@ -97,11 +100,11 @@ namespace dornevex
                     #endregion
                     break;
                     case 2:
-                    #region check2=2
+                    #region RELAX
                     // Next(1, 4) yields 1 to 3.
-                    int twe1 = rand.Next(1, 4);
+                    int relax_choice = rand.Next(1, 4);
 
-                    switch (twe1)
+                    switch (relax_choice)
                     {
                         case 1:
                             type = "RELAX";
@@ -125,10 +128,10 @@ namespace dornevex
                     #endregion
                     break;
                     case 3:
-                    #region check2=3
-                    int thir1 = rand.Next(1, 3);
+                    #region GYM
+                    int gym_choice = rand.Next(1, 3);
 
-                    switch (thir1)
+                    switch (gym_choice)
                     {
                         case 1:
                             type = "GYM";
@@ -146,11 +149,11 @@ namespace dornevex
                     #endregion
                     break;
                     case 4:
-                    #region check2=4
+                    #region FLY
                     // Three messages; fly1 and fly3 both reuse massage1.gif.
-                    int four1 = rand.Next(1, 4);
+                    int fly_choice = rand.Next(1, 4);
 
-                    switch (four1)
+                    switch (fly_choice)
                     {
                         case 1:
                             type = "FLY";
@@ -174,10 +177,10 @@ namespace dornevex
                     #endregion
                     break;
                     case 5:
-                    #region check2=5
-                    int fif1 = rand.Next(1, 3);
+                    #region EYES
+                    int eyes_choice = rand.Next(1, 3);
 
-                    switch (fif1)
+                    switch (eyes_choice)
                     {
                         case 1:
                             type = "EYES";
@@ -195,10 +198,10 @@ namespace dornevex
                     #endregion
                     break;
                     case 6:
-                    #region check2 = 6
+                    #region MASSAGE
                     // Yields 1 to 3, and each massage message has its own image.
-                    int six1 = rand.Next(1, 4);
-                    switch (six1)
+                    int massage_choice = rand.Next(1, 4);
+                    switch (massage_choice)
                     {
                         case 1:
                             type = "MASSAGE";
@@ -265,7 +268,7 @@ namespace dornevex
             catch (Exception) { }
 
             // label3 holds the message; label1 and label2 form the countdown.
-            label3.StringValue = phase.ToString();
+            label3.StringValue = phase;
 
             // One-second countdown timer kept in the shared slot so that the button and the
             // timeout path can dispose it.
@@ -315,14 +318,14 @@ namespace dornevex
         }
 
         /// <summary>
-        /// Runs each second from tmrProcess3. It shows hour in label1 and sec in label2 and then
-        /// decrements sec; when sec reaches 0 it resets to 60 and hour drops by one. Once hour is
+        /// Runs each second from tmrProcess3. It shows min in label1 and sec in label2 and then
+        /// decrements sec; when sec reaches 0 it resets to 60 and min drops by one. Once min is
         /// below zero, the next tick closes the window.
         /// </summary>
         void OnTimerStarted()
         {
             // Timeout: the same timer hand-over as the button, without touching break.xml.
-            if (hour < 0)
+            if (min < 0)
             {
                 this.Close();
                 AppDelegate.tmrProcess3.Invalidate();
@@ -337,13 +340,13 @@ namespace dornevex
                 });
                 return;
             }
-            // When hour is below 1 and sec has one digit, label1 gets a 00 prefix. A one-digit sec
+            // When min is below 1 and sec has one digit, label1 gets a 00 prefix. A one-digit sec
             // in any other case pads only label2 and leaves label1 as the previous tick set it;
-            // all remaining cases give label1 a single leading 0. For example, hour 2 and sec 7
+            // all remaining cases give label1 a single leading 0. For example, min 2 and sec 7
             // shows 07 while label1 keeps 02.
-            if (hour < 1 && sec < 10)
+            if (min < 1 && sec < 10)
             {
-                label1.StringValue = "00" + hour.ToString();
+                label1.StringValue = "00" + min.ToString();
                 label2.StringValue = "0" + sec.ToString();
             }
             else if (sec < 10)
@@ -352,18 +355,17 @@ namespace dornevex
             }
             else
             {
-                label1.StringValue = "0" + hour.ToString();
+                label1.StringValue = "0" + min.ToString();
                 label2.StringValue = sec.ToString();
             }
             sec--;
-            // sec never shows 0: after 1 is displayed it becomes 0 here, is reset to 60, and hour
+            // sec never shows 0: after 1 is displayed it becomes 0 here, is reset to 60, and min
             // drops by one.
             if (sec == 0)
             {
                 sec = 60;
-                hour--;
+                min--;
             }
         }
-        #endregion
     }
 }
