@@ -79,19 +79,19 @@ namespace dornevex
 			DataSet dss = new DataSet ();
 			dss.ReadXml (Path.Combine("break.xml"));
 
-			int brs = System.Convert.ToInt32 (dss.Tables [0].Rows[0]["break_taken"]);
-			int tb = System.Convert.ToInt32 (dss.Tables [0].Rows[0]["total_break"]);
-			var dy = dss.Tables [0].Rows [0] ["date"].ToString();
+			int break_taken = System.Convert.ToInt32 (dss.Tables [0].Rows[0]["break_taken"]);
+			int total_break = System.Convert.ToInt32 (dss.Tables [0].Rows[0]["total_break"]);
+			var date = dss.Tables [0].Rows [0] ["date"].ToString();
 
 
 
-			int	per = brs * 100 / tb;
+			int	percent = break_taken * 100 / total_break;
 
 
 
-			text1.StringValue =dy.ToString();
+			text1.StringValue =date;
 			text1.Enabled = false;
-			text2.StringValue =per.ToString();
+			text2.StringValue =percent.ToString();
 			text2.Enabled = false;
 
 			label4.StringValue = call_timer.typing_speed + " WPM";
@@ -110,9 +110,9 @@ namespace dornevex
 			btn1.Activated += (object sender, EventArgs e) => {
 
 				File.WriteAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal)+"/Documents","veltenor/counter.txt"),string.Empty);
-				DateTime now1 = DateTime.Now.Date;
+				DateTime today = DateTime.Now.Date;
 
-				var cd = now1.ToString("dd-MM-yyyy");
+				var reset_date = today.ToString("dd-MM-yyyy");
 
 
 
@@ -122,17 +122,17 @@ namespace dornevex
 				DataSet ds = new DataSet ();
 			   	ds.ReadXml (Path.Combine("break.xml"));
 
-				dss.Tables [0].Rows[0]["date"] = cd.ToString();
-				dss.Tables [0].Rows[0]["break_taken"] = "0".ToString();
-				dss.Tables [0].Rows[0]["total_break"] = "0".ToString();
+				dss.Tables [0].Rows[0]["date"] = reset_date;
+				dss.Tables [0].Rows[0]["break_taken"] = "0";
+				dss.Tables [0].Rows[0]["total_break"] = "0";
 				dss.WriteXml (Path.Combine("break.xml"));
 
 
 
 
 
-				text1.StringValue = cd;
-				text2.StringValue = "0".ToString();
+				text1.StringValue = reset_date;
+				text2.StringValue = "0";
 
 
 				call_timer.countword =0;
@@ -156,11 +156,11 @@ namespace dornevex
 
 				ds.ReadXml (Path.Combine("break.xml"));
 
-				var d = ds.Tables [0].Rows[0]["date"].ToString();
+				var date = ds.Tables [0].Rows[0]["date"].ToString();
 
 
 
-				text1.StringValue = d.ToString();
+				text1.StringValue = date;
 				text1.Enabled = false;
 				text2.StringValue = 0.ToString();
 
@@ -180,9 +180,9 @@ namespace dornevex
 				btn1.Activated += (object sender, EventArgs e) => {
 
 					File.WriteAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal)+"/Documents","veltenor/counter.txt"),string.Empty);
-					DateTime now1 = DateTime.Now.Date;
+					DateTime today = DateTime.Now.Date;
 
-					var c = now1.ToString("dd-MM-yyyy");
+					var reset_date = today.ToString("dd-MM-yyyy");
 
 
 					call_timer.typing_speed = 0;
@@ -190,14 +190,14 @@ namespace dornevex
 					DataSet dss = new DataSet ();
 					dss.ReadXml (Path.Combine("break.xml"));
 
-					ds.Tables [0].Rows[0]["date"] = c.ToString();
-					ds.Tables [0].Rows[0]["break_taken"] = "0".ToString();
-					ds.Tables [0].Rows[0]["total_break"] = "0".ToString();
+					ds.Tables [0].Rows[0]["date"] = reset_date;
+					ds.Tables [0].Rows[0]["break_taken"] = "0";
+					ds.Tables [0].Rows[0]["total_break"] = "0";
 					ds.WriteXml (Path.Combine("break.xml"));
 
 
 
-					text1.StringValue = c;
+					text1.StringValue = reset_date;
 					text2.StringValue = 0.ToString();
 
 					call_timer.typing_speed = 0;
