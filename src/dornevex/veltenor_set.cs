@@ -53,15 +53,15 @@ namespace dornevex
 
 				combobox1.UsesDataSource = true;
 				combobox1.Completes = true;
-				this.combobox1.DataSource = new CountryDataSource();
+				this.combobox1.DataSource = new SpeedDataSource();
 
 				combobox2.UsesDataSource = true;
 				combobox2.Completes = true;
-				this.combobox2.DataSource = new CountryDataSource1();
+				this.combobox2.DataSource = new AudioDataSource();
 
 				combobox3.UsesDataSource = true;
 				combobox3.Completes = true;
-				this.combobox3.DataSource = new CountryDataSource2();
+				this.combobox3.DataSource = new BreakTypeDataSource();
 				combobox3.Activated += (sender, e) => {
 					if (combobox3.StringValue == "Automatic")
 					{
@@ -260,11 +260,11 @@ namespace dornevex
 						ds.Tables[0].Rows[0]["duration"] = pause.StringValue;
 						ds.Tables[0].Rows[0]["interval1"] = interval1.StringValue;
 						ds.Tables[0].Rows[0]["duration1"] = pause2.StringValue;
-						ds.Tables[0].Rows[0]["type"] = combobox3.StringValue.ToString();
-						ds.Tables[0].Rows[0]["speed"] = combobox1.StringValue.ToString();
-						ds.Tables[0].Rows[0]["sound"] = combobox2.StringValue.ToString();
-						ds.Tables[0].Rows[0]["check"] = "1".ToString();
-						ds.Tables[0].Rows[0]["start"] = "1".ToString();
+						ds.Tables[0].Rows[0]["type"] = combobox3.StringValue;
+						ds.Tables[0].Rows[0]["speed"] = combobox1.StringValue;
+						ds.Tables[0].Rows[0]["sound"] = combobox2.StringValue;
+						ds.Tables[0].Rows[0]["check"] = "1";
+						ds.Tables[0].Rows[0]["start"] = "1";
 						ds.WriteXml(Path.Combine("sett.xml"));
 						call_timer.speed = combobox1.StringValue;
 						call_timer.language = combobox2.StringValue;
@@ -309,11 +309,11 @@ namespace dornevex
 						ds.Tables[0].Rows[0]["duration"] = 10;
 						ds.Tables[0].Rows[0]["interval1"] = 20;
 						ds.Tables[0].Rows[0]["duration1"] = 2;
-						ds.Tables[0].Rows[0]["type"] = combobox3.StringValue.ToString();
-						ds.Tables[0].Rows[0]["speed"] = combobox1.StringValue.ToString();
-						ds.Tables[0].Rows[0]["sound"] = combobox2.StringValue.ToString();
-						ds.Tables[0].Rows[0]["check"] = "1".ToString();
-						ds.Tables[0].Rows[0]["start"] = "1".ToString();
+						ds.Tables[0].Rows[0]["type"] = combobox3.StringValue;
+						ds.Tables[0].Rows[0]["speed"] = combobox1.StringValue;
+						ds.Tables[0].Rows[0]["sound"] = combobox2.StringValue;
+						ds.Tables[0].Rows[0]["check"] = "1";
+						ds.Tables[0].Rows[0]["start"] = "1";
 						ds.WriteXml(Path.Combine("sett.xml"));
 						Close();
 						call_timer.hookcheck = true;
@@ -323,10 +323,9 @@ namespace dornevex
 				};
 
 				call_timer.strockcount = GetNumOfCharsInFile();
-				String filePath = baseFolder;
 				FileSystemWatcher rootWatcher = new FileSystemWatcher()
 				{
-					Path = filePath,
+					Path = baseFolder,
 					NotifyFilter = NotifyFilters.CreationTime | NotifyFilters.FileName | NotifyFilters.LastWrite,
 					IncludeSubdirectories = false,
 					EnableRaisingEvents = true
@@ -361,111 +360,108 @@ namespace dornevex
 		}
 		#region "Combox Datasource"
 
-		class CountryDataSource : NSComboBoxDataSource
+		class SpeedDataSource : NSComboBoxDataSource
 		{
-			List<String> countries;
+			List<String> items;
 			public override String CompletedString(NSComboBox comboBox, String uncompletedString)
 			{
-				return countries.Find((String n) => {
+				return items.Find((String n) => {
 					return n.StartsWith(uncompletedString, StringComparison.OrdinalIgnoreCase);
 				});
 			}
 
 			public override nint IndexOfItem(NSComboBox comboBox, string value)
 			{
-				return countries.FindIndex((String n) => {
+				return items.FindIndex((String n) => {
 					return n.Equals(value, StringComparison.OrdinalIgnoreCase);
 				});
 			}
 
 			public override nint ItemCount(NSComboBox comboBox)
 			{
-				return countries.Count;
+				return items.Count;
 			}
 
 			public override NSObject ObjectValueForItem(NSComboBox comboBox, nint index)
 			{
-				return NSObject.FromObject(countries[(int)index]);
+				return NSObject.FromObject(items[(int)index]);
 			}
 
-			public CountryDataSource()
+			public SpeedDataSource()
 			{
-                List<String> list = new List<String>();
-                list.Add("Upto 30 wpm");
-                list.Add("31 - 59 wpm");
-                list.Add("60 wpm plus");
-                countries = list;
+                items = new List<String>();
+                items.Add("Upto 30 wpm");
+                items.Add("31 - 59 wpm");
+                items.Add("60 wpm plus");
 			}
 		}
-		class CountryDataSource1 : NSComboBoxDataSource
+		class AudioDataSource : NSComboBoxDataSource
 		{
-			List<String> countries;
+			List<String> items;
 			public override String CompletedString(NSComboBox comboBox, String uncompletedString)
 			{
-				return countries.Find((String n) => {
+				return items.Find((String n) => {
 					return n.StartsWith(uncompletedString, StringComparison.OrdinalIgnoreCase);
 				});
 			}
 
 			public override nint IndexOfItem(NSComboBox comboBox, string value)
 			{
-				return countries.FindIndex((String n) => {
+				return items.FindIndex((String n) => {
 					return n.Equals(value, StringComparison.OrdinalIgnoreCase);
 				});
 			}
 
 			public override nint ItemCount(NSComboBox comboBox)
 			{
-				return countries.Count;
+				return items.Count;
 			}
 
 			public override NSObject ObjectValueForItem(NSComboBox comboBox, nint index)
 			{
-				return NSObject.FromObject(countries[(int)index]);
+				return NSObject.FromObject(items[(int)index]);
 			}
 
-			public CountryDataSource1()
+			public AudioDataSource()
 			{
-                List<String> list = new List<String>();
-                list.Add("USA");
-                list.Add("UK");
-                list.Add("NO AUDIO");
-                countries = list;
+                items = new List<String>();
+                items.Add("USA");
+                items.Add("UK");
+                items.Add("NO AUDIO");
 			}
 		}
-		class CountryDataSource2 : NSComboBoxDataSource
+		class BreakTypeDataSource : NSComboBoxDataSource
 		{
-			List<String> countries;
+			List<String> items;
 			public override String CompletedString(NSComboBox comboBox, String uncompletedString)
 			{
-				return countries.Find((String n) => {
+				return items.Find((String n) => {
 					return n.StartsWith(uncompletedString, StringComparison.OrdinalIgnoreCase);
 				});
 			}
 
 			public override nint IndexOfItem(NSComboBox comboBox, string value)
 			{
-				return countries.FindIndex((String n) => {
+				return items.FindIndex((String n) => {
 					return n.Equals(value, StringComparison.OrdinalIgnoreCase);
 				});
 			}
 
 			public override nint ItemCount(NSComboBox comboBox)
 			{
-				return countries.Count;
+				return items.Count;
 			}
 
 			public override NSObject ObjectValueForItem(NSComboBox comboBox, nint index)
 			{
-				return NSObject.FromObject(countries[(int)index]);
+				return NSObject.FromObject(items[(int)index]);
 			}
 
-			public CountryDataSource2()
+			public BreakTypeDataSource()
 			{
-                List<String> list = new List<String>();
-                list.Add("Manual");
-                list.Add("Automatic");
-                countries = list;
+                items = new List<String>();
+                items.Add("Manual");
+                items.Add("Automatic");
 			}
 		}
 		#endregion
