@@ -22,13 +22,13 @@ namespace dornevex
 			{
 				base.AwakeFromNib ();
 				Process.Start(@"app/keyaccess.app");
-				string PATH1 = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"/Documents/veltenor" ;
+				string baseFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"/Documents/veltenor" ;
 
 				btn2.Enabled = false;
 				btn3.Enabled = false;
 				btn4.Enabled = false;
 
-				Directory.CreateDirectory (PATH1);
+				Directory.CreateDirectory (baseFolder);
 
 				label1.StringValue = "VELTENOR Guardian Angel is running  in the background and will \r\n                  advise you when to take typing breaks" ;
 				label2.StringValue = "Look  after  yourself! Too  much  continuous  typing  can\r\n                                 cause  strain.\r\n";
@@ -74,11 +74,9 @@ namespace dornevex
 
 				};
 			
-				string path = PATH1 ;
-
 				FileSystemWatcher watcher = new FileSystemWatcher()
 				{
-					Path = path,
+					Path = baseFolder,
 					NotifyFilter = NotifyFilters.CreationTime
 						| NotifyFilters.FileName
 						| NotifyFilters.LastWrite
