@@ -231,7 +231,7 @@ namespace dornevex
 					}
 
 				}
-				label1.StringValue =phase.ToString() ;
+				label1.StringValue =phase ;
 				image1.Image = NSImage.ImageNamed (image_name);
 				if(call_timer.audio == 1)
 				{

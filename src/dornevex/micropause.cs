@@ -155,7 +155,7 @@ namespace dornevex
 					break;
 				}
 				}
-				label1.StringValue =phase.ToString() ;
+				label1.StringValue =phase ;
 				if(call_timer.audio == 1)
 				{
 					var sound = NSUrl.FromFilename(System.IO.Path.Combine("sound_uk", songs_name + ".wav"));
