@@ -12,7 +12,7 @@ namespace dornevex
 		private string image_name ;
 		System.Random rand = new System.Random () ;
 		string type = ""; 
-		string phase = ""; 
+		string phrase = ""; 
 		string songs_name = ""; 
 
 
@@ -75,7 +75,7 @@ namespace dornevex
 					case 1:
 					{
 						type = "FLY" ;
-						phase = "OK, stand up now and stretch your legs and then reach your arms\r\nupwards towards the ceiling and stretch your hands and fingers and\r\nthen relax. Repeat this several times before returning to your work. " ;
+						phrase = "OK, stand up now and stretch your legs and then reach your arms\r\nupwards towards the ceiling and stretch your hands and fingers and\r\nthen relax. Repeat this several times before returning to your work. " ;
 						songs_name = "fly1" ;
 
 						image_name = "massage1.gif" ;
@@ -84,7 +84,7 @@ namespace dornevex
 					case 2:
 					{
 						type = "FLY" ;
-						phase = "Time to stop now. Place your hands on your shoulders and then move\r\nyour elbows in a clockwise direction round and round and then\r\nrepeat in an anti-clockwise movement.Do this several\r\ntimes to help with muscle mobility. " ;
+						phrase = "Time to stop now. Place your hands on your shoulders and then move\r\nyour elbows in a clockwise direction round and round and then\r\nrepeat in an anti-clockwise movement.Do this several\r\ntimes to help with muscle mobility. " ;
 						songs_name = "fly2" ;
 						image_name = "fly2.gif" ;
 						break;
@@ -92,7 +92,7 @@ namespace dornevex
 					case 3:
 					{
 						type = "FLY" ;
-						phase = "Come on, you’ve been sitting there too long. Stand up, move away\r\nfrom the computer and stretch your arms right up towards the\r\nceiling and then relax - repeat 6 more times." ;
+						phrase = "Come on, you’ve been sitting there too long. Stand up, move away\r\nfrom the computer and stretch your arms right up towards the\r\nceiling and then relax - repeat 6 more times." ;
 						songs_name = "fly3" ;
 
 						image_name = "massage1.gif" ;
@@ -109,7 +109,7 @@ namespace dornevex
 					case 1:
 					{
 						type = "GYM" ;
-						phase = "Take a break now and lock the fingers of both hands together. Now\r\nwith your palms facing away from you, stretch out your arms and\r\nhold for a few seconds. " ;
+						phrase = "Take a break now and lock the fingers of both hands together. Now\r\nwith your palms facing away from you, stretch out your arms and\r\nhold for a few seconds. " ;
 						songs_name = "gym1" ;
 
 						image_name = "gym.gif" ;
@@ -118,7 +118,7 @@ namespace dornevex
 					case 2:
 					{
 						type = "GYM" ;
-						phase = "Stand up now and move away from your computer in order to move\r\naround and stretch your legs.";
+						phrase = "Stand up now and move away from your computer in order to move\r\naround and stretch your legs.";
 						songs_name = "gym2" ;
 						image_name = "gym.gif" ;
 						break;
@@ -133,7 +133,7 @@ namespace dornevex
 					case 1:
 					{
 						type = "MASSAGE" ;
-						phase = "Come on now take a break. Close your eyes for a few moments and\r\nthen move away from your computer and stretch your legs and your\r\narms for a few minutes. It is essential when working with \r\na computer to take frequent breaks." ;
+						phrase = "Come on now take a break. Close your eyes for a few moments and\r\nthen move away from your computer and stretch your legs and your\r\narms for a few minutes. It is essential when working with \r\na computer to take frequent breaks." ;
 						songs_name = "massage1" ;
 
 						image_name = "massage1.gif" ;
@@ -142,7 +142,7 @@ namespace dornevex
 					case 2:
 					{
 						type = "MASSAGE" ;
-						phase = "Take a break now. Close your eyes and then place your fingertips on\r\nyour temples and slowly massage in small circular movements.\r\n This is effective in reducing stress levels. ";
+						phrase = "Take a break now. Close your eyes and then place your fingertips on\r\nyour temples and slowly massage in small circular movements.\r\n This is effective in reducing stress levels. ";
 						songs_name = "massage2" ;
 						image_name = "massage2.gif" ;
 						break;
@@ -150,7 +150,7 @@ namespace dornevex
 					case 3:
 					{
 						type = "MASSAGE" ;
-						phase = "OK, take a break now and clasp your hands behind your head. OK,\r\nnow move your head forward so that your chin drops down and then\r\nmove your head first to the right for a few seconds and then to the\r\nleft. This action will help reduce tension and prevent headaches.";
+						phrase = "OK, take a break now and clasp your hands behind your head. OK,\r\nnow move your head forward so that your chin drops down and then\r\nmove your head first to the right for a few seconds and then to the\r\nleft. This action will help reduce tension and prevent headaches.";
 						songs_name = "massage3" ;
 						image_name = "massage3.gif" ;
 						break;
@@ -166,21 +166,21 @@ namespace dornevex
 					case 1:
 					{
 						type = "RELAX" ;
-						phase = "OK, you need to take a longer break now in order to reduce tension\r\nand relax your body.";
+						phrase = "OK, you need to take a longer break now in order to reduce tension\r\nand relax your body.";
 						songs_name = "relax1" ;
 						break;
 					}
 					case 2:
 					{
 						type = "RELAX" ;
-						phase = "Close your eyes and then just practice moving your eyes\r\naround in order to relax and reduce tension.";
+						phrase = "Close your eyes and then just practice moving your eyes\r\naround in order to relax and reduce tension.";
 						songs_name = "relax2" ;
 						break;
 					}
 					case 3:
 					{
 						type = "RELAX" ;
-						phase = "OK, take a break now. Close your eyes and take some slow\r\ndeep breaths and relax for about 3 minutes before returning to work.";
+						phrase = "OK, take a break now. Close your eyes and take some slow\r\ndeep breaths and relax for about 3 minutes before returning to work.";
 						songs_name = "relax3" ;
 						break;
 					}
@@ -195,14 +195,14 @@ namespace dornevex
 					case 1:
 					{
 						type = "STRESS" ;
-						phase = "You’ve been concentrating for too long at that keyboard. It is\r\nimportant for you now to take a break and relax. Also remember to\r\nmove those fingers and wrists around to improve circulation.";
+						phrase = "You’ve been concentrating for too long at that keyboard. It is\r\nimportant for you now to take a break and relax. Also remember to\r\nmove those fingers and wrists around to improve circulation.";
 						songs_name = "stress1" ;
 						break;
 					}
 					case 2:
 					{
 						type = "STRESS" ;
-						phase = "Stop now and try to reduce your stress levels – it is essential\r\nthat you take a break right now and move those hands around\r\nto improve the blood flow." ;
+						phrase = "Stop now and try to reduce your stress levels – it is essential\r\nthat you take a break right now and move those hands around\r\nto improve the blood flow." ;
 						songs_name = "stress2" ;
 						break;
 					}
@@ -217,21 +217,21 @@ namespace dornevex
 					case 1:
 					{
 						type = "EYES" ;
-						phase = "Stop now Close your eyes for a few seconds and then dangle your\r\narms by your side and gently move your fingers around before\r\nreturning to the keyboard. ";
+						phrase = "Stop now Close your eyes for a few seconds and then dangle your\r\narms by your side and gently move your fingers around before\r\nreturning to the keyboard. ";
 						songs_name = "eyes1" ;
 						break;
 					}
 					case 2:
 					{
 						type = "EYES" ;
-						phase = "OK, put your arms down by your side and gently shake your\r\nhands in order to improve circulation - also close your eyes and relax.\r\n Remember it is important to do this on a regular basis to prevent RSI. ";
+						phrase = "OK, put your arms down by your side and gently shake your\r\nhands in order to improve circulation - also close your eyes and relax.\r\n Remember it is important to do this on a regular basis to prevent RSI. ";
 						songs_name = "eyes2" ;
 						break;
 					}
 					}
 
 				}
-				label1.StringValue =phase ;
+				label1.StringValue =phrase ;
 				image1.Image = NSImage.ImageNamed (image_name);
 				if(call_timer.audio == 1)
 				{

@@ -11,10 +11,10 @@ namespace dornevex
 	public class micropause : NSWindow
 	{
 		public static AVAudioPlayer [] player = new AVAudioPlayer [ 3 ] ; 
-		int songs ;
+		int exercise ;
 		static int playIndex { get; set; }
 
-		string phase = "";
+		string phrase = "";
 		string songs_name = "" ;
         public micropause(IntPtr handle) : base(handle)
         {
@@ -28,7 +28,7 @@ namespace dornevex
 		public override void AwakeFromNib()
 		{
 			base.AwakeFromNib();
-			songs = 1 ;
+			exercise = 1 ;
 			label1.StringValue = "OK, gently shake both hands now and give \r\nthem a break!  " ;
 			songs_name = "sbr1" ;
 
@@ -58,104 +58,104 @@ namespace dornevex
 				{
 					player[playIndex].Stop();
 				}
-				songs++ ;
-				if(songs > 15)
-					songs = 1;
-				switch(songs)
+				exercise++ ;
+				if(exercise > 15)
+					exercise = 1;
+				switch(exercise)
 				{
 				case 1:
 				{
-					phase = "OK, gently shake both hands now and give \r\nthem a break!  " ;
+					phrase = "OK, gently shake both hands now and give \r\nthem a break!  " ;
 					songs_name = "sbr1" ;
 					break;
 				}
 				case 2:
 				{
-					phase = "Now take a break and rub the palms of your hands together\r\nfor a few seconds." ;
+					phrase = "Now take a break and rub the palms of your hands together\r\nfor a few seconds." ;
 					songs_name = "sbr2" ;
 					break;
 				}
 				case 3:
 				{
-					phase = "Press the fingertips of both your hands together for\r\na few seconds.  " ;
+					phrase = "Press the fingertips of both your hands together for\r\na few seconds.  " ;
 					songs_name = "sbr3" ;
 					break;
 				}
 				case 4:
 				{
-					phase = "OK, you’re due for a break.Gently massage each hand whilst\r\nyou take a break from the keyboard.  " ;
+					phrase = "OK, you’re due for a break.Gently massage each hand whilst\r\nyou take a break from the keyboard.  " ;
 					songs_name = "sbr4" ;
 					break;
 				}
 				case 5:
 				{
-					phase = "Stop now. Clench you fists and then relax them.Repeat a few\r\ntimes before returning to the keyboard" ;
+					phrase = "Stop now. Clench you fists and then relax them.Repeat a few\r\ntimes before returning to the keyboard" ;
 					songs_name = "sbr5" ;
 					break;
 				}
 				case 6:
 				{
-					phase = "Take a short break now and rub the palms of your hands\r\ntogether for a few seconds " ;
+					phrase = "Take a short break now and rub the palms of your hands\r\ntogether for a few seconds " ;
 					songs_name = "sbr6" ;
 					break;
 				}
 				case 7:
 				{
-					phase = "OK, take a break now and place your left forearm in your\r\nlap and gently squeeze it with your right hand. Now,\r\nrepeat with the other hand.  " ;
+					phrase = "OK, take a break now and place your left forearm in your\r\nlap and gently squeeze it with your right hand. Now,\r\nrepeat with the other hand.  " ;
 					songs_name = "sbr7" ;
 					break;
 				}
 				case 8:
 				{
-					phase = "To improve circulation, gently shake both hands \r\nfrom the wrists. " ;
+					phrase = "To improve circulation, gently shake both hands \r\nfrom the wrists. " ;
 					songs_name = "sbr8" ;
 					break;
 				}
 				case 9:
 				{
-					phase = "If your hands feel cold, rub your palms together to improve\r\nthe circulation.";
+					phrase = "If your hands feel cold, rub your palms together to improve\r\nthe circulation.";
 					songs_name = "sbr9" ;
 					break;
 				}
 				case 10:
 				{
-					phase = "Take a break and massage the fingers of both \r\nhands. " ;
+					phrase = "Take a break and massage the fingers of both \r\nhands. " ;
 					songs_name = "sbr10" ;
 					break;
 				}
 				case 11:
 				{
-					phase = "As frequent rest and massage breaks are essential to prevent\r\nRepetitive Strain Injury, do follow the instructions\r\nyou will hear from time to time. " ;
+					phrase = "As frequent rest and massage breaks are essential to prevent\r\nRepetitive Strain Injury, do follow the instructions\r\nyou will hear from time to time. " ;
 					songs_name = "sbr11" ;
 					break;
 				}
 				case 12:
 				{
-					phase = "OK, take a short break now.Hold your arms down by your sides\r\nand shake your hands around for a few moments before \r\nresuming your work." ;
+					phrase = "OK, take a short break now.Hold your arms down by your sides\r\nand shake your hands around for a few moments before \r\nresuming your work." ;
 					songs_name = "sbr12" ;
 					break;
 				}
 				case 13:
 				{
-					phase = "Gently massage each finger now to improve \r\nblood flow.  " ;
+					phrase = "Gently massage each finger now to improve \r\nblood flow.  " ;
 					songs_name = "sbr13" ;
 					break;
 				}
 				case 14:
 				{
-					phase = "I think it’s about time you stopped for a while and let your\r\nhands rest.Rub your palms together to improve the\r\ncirculation. " ;
+					phrase = "I think it’s about time you stopped for a while and let your\r\nhands rest.Rub your palms together to improve the\r\ncirculation. " ;
 					songs_name = "sbr14" ;
 					break;
 				}
 				case 15:
 				{
-					phase = "To relieve tension in your hands,stop now.Press the fingertips\r\nof both your hands together and then relax. Then press and \r\nrelax again.  " ;
+					phrase = "To relieve tension in your hands,stop now.Press the fingertips\r\nof both your hands together and then relax. Then press and \r\nrelax again.  " ;
 
 					songs_name = "sbr15" ;
 					break;
 				}
 				}
-				label1.StringValue =phase ;
+				label1.StringValue =phrase ;
 				if(call_timer.audio == 1)
 				{
 					var sound = NSUrl.FromFilename(System.IO.Path.Combine("sound_uk", songs_name + ".wav"));

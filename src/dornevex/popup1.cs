@@ -53,9 +53,9 @@ namespace dornevex
         /// </summary>
         int seconds = call_timer.pause;
         /// <summary>
-        /// phase and songs_name start empty and are both filled by the random pick in AwakeFromNib.
+        /// phrase and songs_name start empty and are both filled by the random pick in AwakeFromNib.
         /// </summary>
-        string phase = "";
+        string phrase = "";
         string songs_name = "";
         Random rand = new Random();
 
@@ -71,85 +71,85 @@ namespace dornevex
         public override void AwakeFromNib()
         {
             base.AwakeFromNib();
-            // Next(1, 16) returns 1 to 15 inclusive, one value for each branch below, so phase and
-            // songs_name are always set. The \r\n sequences inside phase split the label text into
+            // Next(1, 16) returns 1 to 15 inclusive, one value for each branch below, so phrase and
+            // songs_name are always set. The \r\n sequences inside phrase split the label text into
             // lines.
             int exercise = rand.Next(1, 16);
 
             // 음성별 문구 다르게 처리
             if (exercise == 1)
             {
-                phase = "OK, gently shake both hands now and give \r\nthem a break!  ";
+                phrase = "OK, gently shake both hands now and give \r\nthem a break!  ";
                 songs_name = "sbr1";
             }
             else if (exercise == 2)
             {
-                phase = "Now take a break and rub the palms of your \r\nhands together for a few seconds.";
+                phrase = "Now take a break and rub the palms of your \r\nhands together for a few seconds.";
                 songs_name = "sbr2";
             }
             else if (exercise == 3)
             {
-                phase = "Press the fingertips of both your hands \r\ntogether for a few seconds.  ";
+                phrase = "Press the fingertips of both your hands \r\ntogether for a few seconds.  ";
                 songs_name = "sbr3";
             }
             else if (exercise == 4)
             {
-                phase = "OK, you’re due for a break.Gently massage \r\neach hand whilst you take a break from \r\nthe keyboard.  ";
+                phrase = "OK, you’re due for a break.Gently massage \r\neach hand whilst you take a break from \r\nthe keyboard.  ";
                 songs_name = "sbr4";
             }
             else if (exercise == 5)
             {
-                phase = "Stop now. Clench you fists and then relax \r\nthem.Repeat a few times before \r\nreturning to the keyboard";
+                phrase = "Stop now. Clench you fists and then relax \r\nthem.Repeat a few times before \r\nreturning to the keyboard";
                 songs_name = "sbr5";
             }
             else if (exercise == 6)
             {
-                phase = "Take a short break now and rub the palms of \r\nyour hands together for a \r\nfew seconds ";
+                phrase = "Take a short break now and rub the palms of \r\nyour hands together for a \r\nfew seconds ";
                 songs_name = "sbr6";
             }
             else if (exercise == 7)
             {
-                phase = "OK, take a break now and place your left \r\nforearm in your lap and gently squeeze \r\nit with your right hand. Now,\r\nrepeat with the other hand.  ";
+                phrase = "OK, take a break now and place your left \r\nforearm in your lap and gently squeeze \r\nit with your right hand. Now,\r\nrepeat with the other hand.  ";
                 songs_name = "sbr7";
             }
             else if (exercise == 8)
             {
-                phase = "To improve circulation, gently shake both hands \r\nfrom the wrists. ";
+                phrase = "To improve circulation, gently shake both hands \r\nfrom the wrists. ";
                 songs_name = "sbr8";
             }
             else if (exercise == 9)
             {
-                phase = "If your hands feel cold, rub your palms \r\ntogether to improve the circulation.";
+                phrase = "If your hands feel cold, rub your palms \r\ntogether to improve the circulation.";
                 songs_name = "sbr9";
             }
             else if (exercise == 10)
             {
-                phase = "Take a break and massage the fingers of both \r\nhands. ";
+                phrase = "Take a break and massage the fingers of both \r\nhands. ";
                 songs_name = "sbr10";
             }
             else if (exercise == 11)
             {
-                phase = "As frequent rest and massage breaks are \r\nessential to prevent Repetitive Strain \r\nInjury, do follow the instructions you \r\nwill hear from time to time. ";
+                phrase = "As frequent rest and massage breaks are \r\nessential to prevent Repetitive Strain \r\nInjury, do follow the instructions you \r\nwill hear from time to time. ";
                 songs_name = "sbr11";
             }
             else if (exercise == 12)
             {
-                phase = "OK, take a short break now.Hold your \r\narms down by your sides and shake your hands \r\naround for a few moments before \r\nresuming your work.";
+                phrase = "OK, take a short break now.Hold your \r\narms down by your sides and shake your hands \r\naround for a few moments before \r\nresuming your work.";
                 songs_name = "sbr12";
             }
             else if (exercise == 13)
             {
-                phase = "Gently massage each finger now to improve \r\nblood flow.  ";
+                phrase = "Gently massage each finger now to improve \r\nblood flow.  ";
                 songs_name = "sbr13";
             }
             else if (exercise == 14)
             {
-                phase = "I think it’s about time you stopped for a \r\nwhile and let your hands rest.Rub your palms \r\ntogether to improve the circulation. ";
+                phrase = "I think it’s about time you stopped for a \r\nwhile and let your hands rest.Rub your palms \r\ntogether to improve the circulation. ";
                 songs_name = "sbr14";
             }
             else if (exercise == 15)
             {
-                phase = "To relieve tension in your hands,stop now.\r\nPress the fingertips of both your hands \r\ntogether and then relax. Then press and \r\nrelax again.  ";
+                phrase = "To relieve tension in your hands,stop now.\r\nPress the fingertips of both your hands \r\ntogether and then relax. Then press and \r\nrelax again.  ";
                 songs_name = "sbr15";
             }
 
@@ -195,7 +195,7 @@ namespace dornevex
             }
             catch (Exception) { }
 
-            label1.StringValue = phase;
+            label1.StringValue = phrase;
 
             // Kept in the shared AppDelegate slot so that both the button handler and the timeout
             // path can dispose it. The first tick comes one second after scheduling.
@@ -226,8 +226,8 @@ namespace dornevex
                 // escapes the handler after the window has already closed.
                 DataSet ds1 = new DataSet();
                 ds1.ReadXml(Path.Combine("break.xml"));
-                int count1 = Convert.ToInt32(ds1.Tables[0].Rows[0]["break_taken"]) + 1;
-                ds1.Tables[0].Rows[0]["break_taken"] = count1;
+                int break_taken = Convert.ToInt32(ds1.Tables[0].Rows[0]["break_taken"]) + 1;
+                ds1.Tables[0].Rows[0]["break_taken"] = break_taken;
                 ds1.WriteXml(Path.Combine("break.xml"));
 
                 // Both countdown-side timer slots are disposed before the keyboard hook timer is
@@ -251,7 +251,7 @@ namespace dornevex
             };
         }
         /// <summary>
-        /// Called each second by tmrProcess3. It shows seconds as two digits, then decrements it, and
+        /// Called each second by tmrProcess3. Shows seconds as two digits, then decrements it, and
         /// the tick after it has gone below zero closes the window. With pause = 5 the label shows
         /// 05, 04, 03, 02, 01, 00 over six ticks, and the seventh tick closes it.
         /// </summary>
@@ -305,81 +305,81 @@ namespace dornevex
             int exercise = rand.Next(1, 16);
             if (exercise == 1)
             {
-                phase = "OK, gently shake both hands now and give \r\nthem a break!  ";
+                phrase = "OK, gently shake both hands now and give \r\nthem a break!  ";
                 songs_name = "sbr1";
             }
             else if (exercise == 2)
             {
-                phase = "Now take a break and rub the palms of your \r\nhands together for a few seconds.";
+                phrase = "Now take a break and rub the palms of your \r\nhands together for a few seconds.";
                 songs_name = "sbr2";
             }
             else if (exercise == 3)
             {
-                phase = "Press the fingertips of both your hands \r\ntogether for a few seconds.  ";
+                phrase = "Press the fingertips of both your hands \r\ntogether for a few seconds.  ";
                 songs_name = "sbr3";
             }
             else if (exercise == 4)
             {
-                phase = "OK, you’re due for a break.Gently massage \r\neach hand whilst you take a break from \r\nthe keyboard.  ";
+                phrase = "OK, you’re due for a break.Gently massage \r\neach hand whilst you take a break from \r\nthe keyboard.  ";
                 songs_name = "sbr4";
             }
             else if (exercise == 5)
             {
-                phase = "Stop now. Clench you fists and then relax \r\nthem.Repeat a few times before \r\nreturning to the keyboard";
+                phrase = "Stop now. Clench you fists and then relax \r\nthem.Repeat a few times before \r\nreturning to the keyboard";
                 songs_name = "sbr5";
             }
             else if (exercise == 6)
             {
-                phase = "Take a short break now and rub the palms of \r\nyour hands together for a \r\nfew seconds ";
+                phrase = "Take a short break now and rub the palms of \r\nyour hands together for a \r\nfew seconds ";
                 songs_name = "sbr6";
             }
             else if (exercise == 7)
             {
-                phase = "OK, take a break now and place your left \r\nforearm in your lap and gently squeeze \r\nit with your right hand. Now,\r\nrepeat with the other hand.  ";
+                phrase = "OK, take a break now and place your left \r\nforearm in your lap and gently squeeze \r\nit with your right hand. Now,\r\nrepeat with the other hand.  ";
                 songs_name = "sbr7";
             }
             else if (exercise == 8)
             {
-                phase = "To improve circulation, gently shake both hands \r\nfrom the wrists. ";
+                phrase = "To improve circulation, gently shake both hands \r\nfrom the wrists. ";
                 songs_name = "sbr8";
             }
             else if (exercise == 9)
             {
-                phase = "If your hands feel cold, rub your palms \r\ntogether to improve the circulation.";
+                phrase = "If your hands feel cold, rub your palms \r\ntogether to improve the circulation.";
                 songs_name = "sbr9";
             }
             else if (exercise == 10)
             {
-                phase = "Take a break and massage the fingers of both \r\nhands. ";
+                phrase = "Take a break and massage the fingers of both \r\nhands. ";
                 songs_name = "sbr10";
             }
             else if (exercise == 11)
             {
-                phase = "As frequent rest and massage breaks are \r\nessential to prevent Repetitive Strain \r\nInjury, do follow the instructions you \r\nwill hear from time to time. ";
+                phrase = "As frequent rest and massage breaks are \r\nessential to prevent Repetitive Strain \r\nInjury, do follow the instructions you \r\nwill hear from time to time. ";
                 songs_name = "sbr11";
             }
             else if (exercise == 12)
             {
-                phase = "OK, take a short break now.Hold your \r\narms down by your sides and shake your hands \r\naround for a few moments before \r\nresuming your work.";
+                phrase = "OK, take a short break now.Hold your \r\narms down by your sides and shake your hands \r\naround for a few moments before \r\nresuming your work.";
                 songs_name = "sbr12";
             }
             else if (exercise == 13)
             {
-                phase = "Gently massage each finger now to improve \r\nblood flow.  ";
+                phrase = "Gently massage each finger now to improve \r\nblood flow.  ";
                 songs_name = "sbr13";
             }
             else if (exercise == 14)
             {
-                phase = "I think it’s about time you stopped for a \r\nwhile and let your hands rest.Rub your palms \r\ntogether to improve the circulation. ";
+                phrase = "I think it’s about time you stopped for a \r\nwhile and let your hands rest.Rub your palms \r\ntogether to improve the circulation. ";
                 songs_name = "sbr14";
             }
             else if (exercise == 15)
             {
-                phase = "To relieve tension in your hands,stop now.\r\nPress the fingertips of both your hands \r\ntogether and then relax. Then press and \r\nrelax again.  ";
+                phrase = "To relieve tension in your hands,stop now.\r\nPress the fingertips of both your hands \r\ntogether and then relax. Then press and \r\nrelax again.  ";
                 songs_name = "sbr15";
             }
 
-            label1.StringValue = phase;
+            label1.StringValue = phrase;
 
             // Overwrites the shared tmrProcess3 slot, so later Dispose calls from the countdown or
             // the button act on this timer.

@@ -45,11 +45,11 @@ namespace dornevex
         }
         Random rand = new Random();
         /// <summary>
-        /// Set together with phase, songs_name and image_name by the random pick; all four start
+        /// Set together with phrase, songs_name and image_name by the random pick; all four start
         /// empty.
         /// </summary>
         string type = "";
-        string phase = "";
+        string phrase = "";
         string image_name = "";
         string songs_name = "";
         /// <summary>
@@ -86,13 +86,13 @@ namespace dornevex
                     {
                         case 1:
                             type = "STRESS";
-                            phase = "You’ve been concentrating for too long at that keyboard, it is important for you now to take a break \r\nand relax, also remember to move those fingers and wrists around to improve circulation.";
+                            phrase = "You’ve been concentrating for too long at that keyboard, it is important for you now to take a break \r\nand relax, also remember to move those fingers and wrists around to improve circulation.";
                             songs_name = "stress1";
                             image_name = "stress.gif";
                             break;
                         case 2:
                             type = "STRESS";
-                            phase = "Stop now and try to reduce your stress levels – it is essential that you take a break right now and \r\nmove those hands around to improve the blood flow.";
+                            phrase = "Stop now and try to reduce your stress levels – it is essential that you take a break right now and \r\nmove those hands around to improve the blood flow.";
                             songs_name = "stress2";
                             image_name = "stress.gif";
                             break;
@@ -108,19 +108,19 @@ namespace dornevex
                     {
                         case 1:
                             type = "RELAX";
-                            phase = "OK you need to take a longer break now in order to reduce tension and relax \r\nyour body.";
+                            phrase = "OK you need to take a longer break now in order to reduce tension and relax \r\nyour body.";
                             songs_name = "relax1";
                             image_name = "relax.gif";
                             break;
                         case 2:
                             type = "RELAX";
-                            phase = "Close your eyes and then just practice moving your eyes around in order to relax \r\nand reduce tension.";
+                            phrase = "Close your eyes and then just practice moving your eyes around in order to relax \r\nand reduce tension.";
                             songs_name = "relax2";
                             image_name = "relax.gif";
                             break;
                         case 3:
                             type = "RELAX";
-                            phase = "OK take a break now, close your eyes and take some slow deep breaths and relax \r\nfor about 3 minutes before returning to work.";
+                            phrase = "OK take a break now, close your eyes and take some slow deep breaths and relax \r\nfor about 3 minutes before returning to work.";
                             songs_name = "relax3";
                             image_name = "relax.gif";
                             break;
@@ -135,13 +135,13 @@ namespace dornevex
                     {
                         case 1:
                             type = "GYM";
-                            phase = "Take a break now and lock the fingers of both hands together.  Now with your palms \r\nfacing away from you stretch out your arms and hold for a few seconds. ";
+                            phrase = "Take a break now and lock the fingers of both hands together.  Now with your palms \r\nfacing away from you stretch out your arms and hold for a few seconds. ";
                             songs_name = "gym1";
                             image_name = "gym.gif";
                             break;
                         case 2:
                             type = "GYM";
-                            phase = "Stand up now and move away from your computer in order to move around and stretch your \r\nlegs.";
+                            phrase = "Stand up now and move away from your computer in order to move around and stretch your \r\nlegs.";
                             songs_name = "gym2";
                             image_name = "gym.gif";
                             break;
@@ -157,19 +157,19 @@ namespace dornevex
                     {
                         case 1:
                             type = "FLY";
-                            phase = "OK stand up now and stretch your legs and then reach your arms upwards towards the ceiling \r\nand stretch your hands and fingers and then relax.  Repeat this several times \r\nbefore returning to your work. ";
+                            phrase = "OK stand up now and stretch your legs and then reach your arms upwards towards the ceiling \r\nand stretch your hands and fingers and then relax.  Repeat this several times \r\nbefore returning to your work. ";
                             songs_name = "fly1";
                             image_name = "massage1.gif";
                             break;
                         case 2:
                             type = "FLY";
-                            phase = "Time to stop now. Place your hands on your shoulders and the move your elbows in a clockwise \r\ndirection round and round and then repeat in an anti-clockwise movement.  Do \r\nthis several times to help with muscle mobility. ";
+                            phrase = "Time to stop now. Place your hands on your shoulders and the move your elbows in a clockwise \r\ndirection round and round and then repeat in an anti-clockwise movement.  Do \r\nthis several times to help with muscle mobility. ";
                             songs_name = "fly2";
                             image_name = "fly2.gif";
                             break;
                         case 3:
                             type = "FLY";
-                            phase = "Come on, you’ve been sitting there too long, stand up and move away from the computer and \r\nstretch your arms right up towards the ceiling and then relax, repeat 6 more times.";
+                            phrase = "Come on, you’ve been sitting there too long, stand up and move away from the computer and \r\nstretch your arms right up towards the ceiling and then relax, repeat 6 more times.";
                             songs_name = "fly3";
                             image_name = "massage1.gif";
                             break;
@@ -184,13 +184,13 @@ namespace dornevex
                     {
                         case 1:
                             type = "EYES";
-                            phase = "Stop now, close your eyes for a few seconds and then dangle your arms by your side and gently \r\nmove your fingers around before returning to the keyboard. ";
+                            phrase = "Stop now, close your eyes for a few seconds and then dangle your arms by your side and gently \r\nmove your fingers around before returning to the keyboard. ";
                             songs_name = "eyes1";
                             image_name = "eyes.gif";
                             break;
                         case 2:
                             type = "EYES";
-                            phase = "OK put your arms down by your side and gently shake your hands in order to improve circulation, \r\nalso close your eyes and relax.  Remember it is important to do this on a regular \r\nbasis to prevent RSI. ";
+                            phrase = "OK put your arms down by your side and gently shake your hands in order to improve circulation, \r\nalso close your eyes and relax.  Remember it is important to do this on a regular \r\nbasis to prevent RSI. ";
                             songs_name = "eyes2";
                             image_name = "eyes.gif";
                             break;
@@ -205,19 +205,19 @@ namespace dornevex
                     {
                         case 1:
                             type = "MASSAGE";
-                            phase = "Come on now take a break, close your eyes for a few moments and then move away from \r\nyour computer and stretch your legs and your arms for a few minutes.It is essential when working with \r\na computer to take frequent breaks.";
+                            phrase = "Come on now take a break, close your eyes for a few moments and then move away from \r\nyour computer and stretch your legs and your arms for a few minutes.It is essential when working with \r\na computer to take frequent breaks.";
                             songs_name = "massage1";
                             image_name = "massage1.gif";
                             break;
                         case 2:
                             type = "MASSAGE";
-                            phase = "Take a break now.Close your eyes and then place your fingertips on your temples and \r\nslowly massage in small circular movements.This is effective in reducing stress levels. ";
+                            phrase = "Take a break now.Close your eyes and then place your fingertips on your temples and \r\nslowly massage in small circular movements.This is effective in reducing stress levels. ";
                             songs_name = "massage2";
                             image_name = "massage2.gif";
                             break;
                         case 3:
                             type = "MASSAGE";
-                            phase = "OK take a break now and clasp your hands behind your head.  OK, now move your \r\nhead forward so that your chin drops down and then move your head first to the right \r\nfor a few seconds and then to the left.  This action will help reduce tension and \r\nprevent headaches. ";
+                            phrase = "OK take a break now and clasp your hands behind your head.  OK, now move your \r\nhead forward so that your chin drops down and then move your head first to the right \r\nfor a few seconds and then to the left.  This action will help reduce tension and \r\nprevent headaches. ";
                             songs_name = "massage3";
                             image_name = "massage3.gif";
                             break;
@@ -268,7 +268,7 @@ namespace dornevex
             catch (Exception) { }
 
             // label3 holds the message; label1 and label2 form the countdown.
-            label3.StringValue = phase;
+            label3.StringValue = phrase;
 
             // One-second countdown timer kept in the shared slot so that the button and the
             // timeout path can dispose it.
@@ -294,8 +294,8 @@ namespace dornevex
                 // read or write exception escapes the handler.
                 DataSet ds1 = new DataSet();
                 ds1.ReadXml(Path.Combine("break.xml"));
-                int count1 = Convert.ToInt32(ds1.Tables[0].Rows[0]["break_taken"]) + 1;
-                ds1.Tables[0].Rows[0]["break_taken"] = count1;
+                int break_taken = Convert.ToInt32(ds1.Tables[0].Rows[0]["break_taken"]) + 1;
+                ds1.Tables[0].Rows[0]["break_taken"] = break_taken;
                 ds1.WriteXml(Path.Combine("break.xml"));
 
                 // Only tmrProcess3 is disposed here; this window does not touch tmrProcess2.
