@@ -52,6 +52,16 @@ namespace dornevex
 			}
 		}
 
+		// One handler of each kind for every break site, so that a site's -= also takes off what
+		// another site added to the shared notification centre.
+		static void OnNotificationDelivered(object s, UNCDidDeliverNotificationEventArgs e) {
+			Console.WriteLine ("Notification Delivered"); 
+		}
+
+		static void OnNotificationActivated(object s, UNCDidActivateNotificationEventArgs e) {
+			Console.WriteLine ("Notification Touched"); 
+		}
+
 		//this is for timer
 		public static void OnTimerStarted(){
 			
@@ -105,17 +115,11 @@ namespace dornevex
 					notification.DeliveryDate = NSDate.FromTimeIntervalSinceNow(0);
 					notification.SoundName = NSUserNotification.NSUserNotificationDefaultSoundName;
 					NSUserNotificationCenter center = NSUserNotificationCenter.DefaultUserNotificationCenter;
-					EventHandler<UNCDidDeliverNotificationEventArgs> delivered = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
-						Console.WriteLine ("Notification Delivered"); 
-					};
-					center.DidDeliverNotification -= delivered;
-					center.DidDeliverNotification += delivered;
+					center.DidDeliverNotification -= OnNotificationDelivered;
+					center.DidDeliverNotification += OnNotificationDelivered;
 					// Watch for touch events
-					EventHandler<UNCDidActivateNotificationEventArgs> activated = delegate (object s, UNCDidActivateNotificationEventArgs e) {
-						Console.WriteLine ("Notification Touched"); 
-					};
-					center.DidActivateNotification -= activated;
-					center.DidActivateNotification += activated;			
+					center.DidActivateNotification -= OnNotificationActivated;
+					center.DidActivateNotification += OnNotificationActivated;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
 					DataSet ds = new DataSet();						
@@ -143,17 +147,11 @@ namespace dornevex
 					notification.DeliveryDate = NSDate.FromTimeIntervalSinceNow(0);
 					notification.SoundName = NSUserNotification.NSUserNotificationDefaultSoundName;
 					NSUserNotificationCenter center = NSUserNotificationCenter.DefaultUserNotificationCenter;
-					EventHandler<UNCDidDeliverNotificationEventArgs> delivered = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
-						Console.WriteLine ("Notification Delivered"); 
-					};
-					center.DidDeliverNotification -= delivered;
-					center.DidDeliverNotification += delivered;
+					center.DidDeliverNotification -= OnNotificationDelivered;
+					center.DidDeliverNotification += OnNotificationDelivered;
 					// Watch for touch events
-					EventHandler<UNCDidActivateNotificationEventArgs> activated = delegate (object s, UNCDidActivateNotificationEventArgs e) {
-						Console.WriteLine ("Notification Touched"); 
-					};
-					center.DidActivateNotification -= activated;
-					center.DidActivateNotification += activated;			
+					center.DidActivateNotification -= OnNotificationActivated;
+					center.DidActivateNotification += OnNotificationActivated;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
 					DataSet ds = new DataSet();		
@@ -202,17 +200,11 @@ namespace dornevex
 					notification.DeliveryDate = NSDate.FromTimeIntervalSinceNow(0);
 					notification.SoundName = NSUserNotification.NSUserNotificationDefaultSoundName;
 					NSUserNotificationCenter center = NSUserNotificationCenter.DefaultUserNotificationCenter;
-					EventHandler<UNCDidDeliverNotificationEventArgs> delivered = delegate (object s, UNCDidDeliverNotificationEventArgs e) {
-						Console.WriteLine ("Notification Delivered"); 
-					};
-					center.DidDeliverNotification -= delivered;
-					center.DidDeliverNotification += delivered;
+					center.DidDeliverNotification -= OnNotificationDelivered;
+					center.DidDeliverNotification += OnNotificationDelivered;
 					// Watch for touch events
-					EventHandler<UNCDidActivateNotificationEventArgs> activated = delegate (object s, UNCDidActivateNotificationEventArgs e) {
-						Console.WriteLine ("Notification Touched"); 
-					};
-					center.DidActivateNotification -= activated;
-					center.DidActivateNotification += activated;			
+					center.DidActivateNotification -= OnNotificationActivated;
+					center.DidActivateNotification += OnNotificationActivated;			
 					center.ShouldPresentNotification = delegate (NSUserNotificationCenter c, NSUserNotification n) { return true; };
 					center.ScheduleNotification(notification);
 					check = false;
